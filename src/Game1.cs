@@ -1,8 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.Input;
-using System.Windows.Forms;
 using WapopolisGames;
 namespace GameJam2013
 {
@@ -50,10 +48,8 @@ namespace GameJam2013
             {
                 Content.Load<object>(asset);
             }
-            // The game window is a Windows Forms form underneath, so its handle can be used to
-            // move it on the desktop.
-            Form gameWindowForm = (Form)Form.FromHandle(this.Window.Handle);
-            gameWindowForm.Location = new System.Drawing.Point(450,0);
+            // Moves the game window on the desktop.
+            Window.Position = new Point(450, 0);
         }
 
         protected override void Draw(GameTime gameTime)

@@ -4,10 +4,9 @@ using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using DortenorGames;
+using WapopolisGames;
 using Microsoft.Xna.Framework.Media;
 #endregion
 
@@ -535,18 +534,17 @@ namespace GameJam2013
                 // frame.
                 spawnChance = (int)MathHelper.Clamp(spawnChance - 1, 3000, spawnChance + 1);
             }
-            // Both score checks run every frame. Above 1000 the second check also runs and sets
-            // beginning back to 1, so beginning stays at 1 after this block. Only the value 2 it
-            // holds between these two statements is ever set here.
-            if(player.Score > 1000)
-            {
-                beginning = 2;
-                spawnChance = (int)MathHelper.Clamp(spawnChance - 10, 3000, spawnChance + 1);
-            }
+            // Both score checks run every frame. The 1000 check comes last, so above 1000
+            // beginning stays at 2 and vamp plants can spawn.
             if (player.Score > 200)
             {
                 beginning = 1;
                 spawnChance = (int)MathHelper.Clamp(spawnChance - 1, 3000, spawnChance + 1);
+            }
+            if(player.Score > 1000)
+            {
+                beginning = 2;
+                spawnChance = (int)MathHelper.Clamp(spawnChance - 10, 3000, spawnChance + 1);
             }
         }
 
@@ -596,10 +594,11 @@ namespace GameJam2013
             {
                 Plant use = plants[i];
                 // A grown pumpkin is taken only if the player is not already carrying one; it
-                // leaves the list at once. Its grid cell in plantsHere is not cleared here.
+                // leaves the list at once and frees its grid cell in plantsHere.
                 if (checkPlayerToPlantCollision(use) && use.GetPlantType() == 1 && !player.hasPumpkin && use.Grown)
                 {
                     player.hasPumpkin = true;
+                    plantsHere[(int)(use.Position.X - 125) / 100][(int)(use.Position.Y - 230) / 100] = false;
                     plants.Remove(use);
                 }
                 // A grown type 0 plant is not removed here. playAnimation on the plant presumably
@@ -682,7 +681,7 @@ namespace GameJam2013
             makeFog[9] = ScreenManager.Game.Content.Load<Texture2D>("Fogs/fog10");
             makeFog[10] = ScreenManager.Game.Content.Load<Texture2D>("Fogs/fog11");
             makeFog[11] = ScreenManager.Game.Content.Load<Texture2D>("Fogs/fog12");
-            makeFog[12] = ScreenManager.Game.Content.Load<Texture2D>("Fogs/fog12");
+            makeFog[12] = ScreenManager.Game.Content.Load<Texture2D>("Fogs/fog13");
             makeFog[13] = ScreenManager.Game.Content.Load<Texture2D>("Fogs/fog14");
             makeFog[14] = ScreenManager.Game.Content.Load<Texture2D>("Fogs/fog15");
             makeFog[15] = ScreenManager.Game.Content.Load<Texture2D>("Fogs/fog16");
