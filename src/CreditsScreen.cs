@@ -44,9 +44,9 @@ namespace GameJam2013
 
         void MainMenuEntrySelected(object sender, PlayerIndexEventArgs e)
         {
-            // Adds a new main menu on top without removing this screen, so each use stacks one
-            // more screen.
+            // Adds a new main menu on top and takes this screen off the stack.
             ScreenManager.AddScreen(new MainMenuScreen(""), null);
+            IsExiting = true;
         }
         #endregion
 
@@ -54,10 +54,13 @@ namespace GameJam2013
 
         public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
         {
-            // Held Space adds a new main menu on every update it stays down, so one press can
-            // stack several menus.
+            // Space adds a new main menu and takes this screen off the stack, so a held key adds
+            // only one.
             if(Keyboard.GetState().IsKeyDown(Keys.Space))
+            {
                 ScreenManager.AddScreen(new MainMenuScreen(""), null);
+                IsExiting = true;
+            }
 
             base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
         }

@@ -73,6 +73,11 @@ namespace GameJam2013
             background = ScreenManager.Game.Content.Load<Texture2D>("map");
         }
 
+        public override void UnloadContent()
+        {
+            spriteBatch.Dispose();
+        }
+
         void RestartMenuEntrySelected(object sender, PlayerIndexEventArgs e)
         {
             LoadingScreen.Load(ScreenManager, true, e.PlayerIndex,
@@ -97,8 +102,12 @@ namespace GameJam2013
             string text = "";
             string number = "";
             int count = 0;
-            // The file must already exist and hold a score element, or reading it throws while
-            // this screen is built.
+            // A missing file, as on a first game over, leaves the five zeros; write() then creates
+            // it. An existing file must hold a score element, or reading it throws.
+            if (!File.Exists("HighScoreTracker.xml"))
+            {
+                return;
+            }
             using (XmlReader reader = XmlReader.Create("HighScoreTracker.xml"))
             {
                 reader.ReadToFollowing("score");

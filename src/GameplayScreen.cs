@@ -135,6 +135,7 @@ namespace GameJam2013
 
         public override void UnloadContent()
         {
+            spriteBatch.Dispose();
             base.UnloadContent();
         }
 

@@ -44,6 +44,11 @@ namespace GameJam2013
         {
             spriteBatch = new SpriteBatch(ScreenManager.GraphicsDevice);
         }
+
+        public override void UnloadContent()
+        {
+            spriteBatch.Dispose();
+        }
         #endregion
 
         #region Event Handlers

@@ -140,7 +140,9 @@ namespace GameJam2013
                     
                     // Head straight towards the player
                     direction = new Vector2(playerPosition.X - Position.X, playerPosition.Y - Position.Y);
-                    direction.Normalize();
+                    // On the player's own spot there is no way to head, and normalizing zero gives NaN.
+                    if (direction != Vector2.Zero)
+                        direction.Normalize();
 
                     // Moves 1 pixel per update after normalising, a third of a Basic plant's
                     // speed.

@@ -173,7 +173,7 @@ namespace GameJam2013
             basicTextures.Add(manager.Load<Texture2D>("Plants/FruitPick"));
             basicTextures.Add(manager.Load<Texture2D>("Plants/BadPlant2"));
             basicTextures.Add(manager.Load<Texture2D>("Plants/BadPlant3"));
-            basicTextures.Add(manager.Load<Texture2D>("Plants/normalPlantFruit"));
+            basicTextures.Add(manager.Load<Texture2D>("Plants/BadPlant4"));
 
             //load pumpkin textures
             pumpkinTextures = new List<Texture2D>();

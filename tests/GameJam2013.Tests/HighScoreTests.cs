@@ -19,6 +19,11 @@ namespace GameJam2013.Tests
         [Fact]
         public void AMissingScoreFileIsRecreatedWithFiveZeros()
         {
+            // A first game over on a fresh install, before any score file exists.
+            File.Delete("HighScoreTracker.xml");
+            new DeathScreen("  ", 70);
+            Assert.Equal(new[] { 70, 0, 0, 0, 0 }, new HighScoreScreen("").Scores().Take(5));
+
             File.Delete("HighScoreTracker.xml");
 
             Assert.All(new HighScoreScreen("").Scores(), score => Assert.Equal(0, score));

@@ -57,6 +57,19 @@ namespace GameJam2013.Tests
         }
 
         [Fact]
+        public void HoldingSpaceOnCreditsOpensOneMainMenu()
+        {
+            Press(Keys.Down, Keys.Down, Keys.Enter);
+            Assert.IsType<CreditsScreen>(Top);
+
+            Hold(Keys.Space);
+            Frames(5);
+
+            Assert.Equal(2, Screens.GetScreens().OfType<MainMenuScreen>().Count());
+            Assert.Empty(Screens.GetScreens().OfType<CreditsScreen>());
+        }
+
+        [Fact]
         public void ExitAndEscapeAskBeforeTheGameEnds()
         {
             bool exited = false;
